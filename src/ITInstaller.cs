@@ -75,6 +75,7 @@ namespace BELDEREL
       }
       private void ALADINInstallerClass_Uninstall(object sender, InstallEventArgs e)
       {
+         DeleteResources(Context.Parameters["target"]);
       }
       private void DeleteResources(string folder)
       {

@@ -44,4 +44,17 @@ public class InstallerTests
       timer.Stop();
       Assert.Equal("File-Copy-Error", caption);
    }
+
+   [Fact]
+   public void UninstallRemovesOnlyTheControlFolder()
+   {
+      string target = NewFolder();
+      Directory.CreateDirectory(Path.Combine(target, "Control"));
+      File.WriteAllText(Path.Combine(target, "Control", "inner.txt"), "inner");
+      File.WriteAllText(Path.Combine(target, "kept.txt"), "kept");
+      Program.Main(new[] { "/u", "/target=" + target });
+      Assert.False(Directory.Exists(Path.Combine(target, "Control")));
+      Assert.True(File.Exists(Path.Combine(target, "kept.txt")));
+      Program.Main(new[] { "/u", "/target=" + target });
+   }
 }
