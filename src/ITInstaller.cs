@@ -62,7 +62,7 @@ namespace BELDEREL
             {
                // The error is only shown, not rethrown, so the installation still completes
                // without the language pack.
-               MessageBox.Show("File-Copy-Error:" + Environment.NewLine + ex.Message.ToString(), "File-Copy-Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+               MessageBox.Show("File-Copy-Error:" + Environment.NewLine + ex.Message, "File-Copy-Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
          }
          catch
